@@ -30,8 +30,7 @@ namespace WpfAsyncExample
             canceler = new CancellationTokenSource();
 
             buttonCancel.IsEnabled = true;
-            var progress = Task.Factory.StartNew(() => CountUp(canceler.Token));
-            await progress;
+            await Task.Factory.StartNew(() => CountUp(canceler.Token));
             buttonCancel.IsEnabled = false;
 
             textBox1.Cursor = this.Cursor = Cursors.Arrow;
